@@ -13,6 +13,8 @@ namespace TextEditor
     public class MainForm : FormParent
     {
         RichTextBox rtb_Text;
+        // The file last opened or saved as; Save overwrites it.
+        string fileName;
         public override string FormName
         {
             get { return "MainForm"; }
@@ -65,23 +67,34 @@ namespace TextEditor
             StreamReader streamReader= new StreamReader(openFileDialog1.FileName);
             FormWindow.WatchedObjects["current_Text"].Object = streamReader.ReadToEnd();
             streamReader.Close();
+            fileName = openFileDialog1.FileName;
            
         }
         private void btn_Save_Click(object[] parameters)
         {
-            MessageBox.Show("Are you sure you want to overwrite?","Question", MessageBoxButtons.OKCancel,MessageBoxIcon.Question);
-            
-          
+            // Until a file has been opened or saved there is nothing to overwrite.
+            if (fileName == null)
+            {
+                btn_SaveAs_Click(parameters);
+                return;
+            }
+            if (MessageBox.Show("Are you sure you want to overwrite?","Question", MessageBoxButtons.OKCancel,MessageBoxIcon.Question) == DialogResult.Cancel)
+                return;
+            WriteFile();
         }
         private void btn_SaveAs_Click(object[] parameters)
         {
             SaveFileDialog saveFileDialog1 = new SaveFileDialog();
             if (saveFileDialog1.ShowDialog() == DialogResult.Cancel)
                 return;
-            
+            fileName = saveFileDialog1.FileName;
+            WriteFile();
+        }
+        private void WriteFile()
+        {
             // Passing false truncates an existing file instead of appending. Encoding.ASCII writes
             // each character outside the ASCII range as '?'.
-            StreamWriter streamWriter = new StreamWriter(saveFileDialog1.FileName, false, Encoding.ASCII);
+            StreamWriter streamWriter = new StreamWriter(fileName, false, Encoding.ASCII);
             streamWriter.Write(FormWindow.WatchedObjects["current_Text"].Object.ToString());
             Console.Write(FormWindow.WatchedObjects["current_Text"].Object.ToString());
             

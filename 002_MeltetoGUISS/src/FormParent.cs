@@ -66,8 +66,8 @@ namespace Melteto.GUISS
             Console.WriteLine("=== " + FormName + " : Required Controls ===");
             foreach (KeyValuePair<string, Type> k in DeclareRequiredControls())
             {
-                // A null Type value, which the required-control check allows, throws here.
-                Console.WriteLine("Control Key: {0} - Control Type: {1}", k.Key, k.Value.ToString());
+                // A null Type value, which the required-control check allows, prints as an empty type.
+                Console.WriteLine("Control Key: {0} - Control Type: {1}", k.Key, k.Value == null ? "" : k.Value.ToString());
             }
             Console.WriteLine("/=== " + FormName + " : Required Controls ===");
             Console.WriteLine("");

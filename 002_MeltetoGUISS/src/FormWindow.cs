@@ -37,9 +37,9 @@ namespace Melteto.GUISS
         /// <param name="overwrite">If true, the control will overwrite an already registered control with the same name.</param>
         public void RegisterControl(string name, object sourceobject, bool overwrite)
         {
-            // IF overwrite IS FALSE AND THE FORM DOESNT CONTAIN A REGISTERED CONTROL WITH THE GIVEN COMPONENT
-            // => THEN THE CONTROL CAN BE REGISTERD, OTHERWISE AN EXCEPTION OCCURS.
-            if (!overwrite && !ContainsRegisteredControl(name))
+            // IF THE FORM DOESNT CONTAIN A REGISTERED CONTROL WITH THE GIVEN COMPONENT
+            // => THEN THE CONTROL CAN BE REGISTERD, WHATEVER overwrite IS.
+            if (!ContainsRegisteredControl(name))
             {
                 RegistrableControl c = new RegistrableControl();
                 c.Name = name;
