@@ -62,6 +62,22 @@ namespace Tests
             Assert.False(Log.HandlerIsSet());
             Assert.Equal("hello", received);
             Assert.StartsWith("Melteto.GUISS", Log.ChangeLog);
+
+            // The change log window shows that text and is disposed once it has closed.
+            Form shown = null;
+            string text = null;
+            Timer timer = new Timer();
+            timer.Tick += delegate
+            {
+                timer.Stop();
+                shown = Application.OpenForms[Application.OpenForms.Count - 1];
+                text = shown.Controls[0].Text;
+                shown.Close();
+            };
+            timer.Start();
+            Log.ShowChangeLog();
+            Assert.Equal(Log.ChangeLog, text);
+            Assert.True(shown.IsDisposed);
         }
 
         [Fact]
@@ -158,14 +174,15 @@ namespace Tests
         public void SkinDescriptionReadsEachElement()
         {
             string fileName = Path.GetTempFileName();
+            File.WriteAllText(fileName, "<Skin><Name>Plain</Name></Skin>");
+            Assert.Throws<NullReferenceException>(() => new SkinDescription(fileName));
+            // The failed read has closed the file, so it can be written again.
             File.WriteAllText(fileName, "<Skin><Name>Plain</Name><Author>Us</Author><Description>Grey</Description><Version>1.2</Version>" +
                 "<ChangeLog>First</ChangeLog><ResourceLibrary>Res.dll</ResourceLibrary><Application>TextEditor</Application></Skin>");
             SkinDescription description = new SkinDescription(fileName);
             Assert.Equal(new string[] { "Plain", "Us", "Grey", "1.2", "First", "Res.dll", "TextEditor" },
                 new string[] { description.Name, description.Author, description.Description, description.Version.ToString(),
                     description.ChangeLog, description.ResourceLibrary, description.Application });
-            File.WriteAllText(fileName, "<Skin><Name>Plain</Name></Skin>");
-            Assert.Throws<NullReferenceException>(() => new SkinDescription(fileName));
         }
 
         [Fact]

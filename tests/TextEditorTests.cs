@@ -101,9 +101,10 @@ namespace Tests
             window.Show();
             Click(window, "btn_Open", opened, "Open");
             Assert.Equal("first", GetControl(window, "rtb_Text").Text);
-            GetControl(window, "rtb_Text").Text = "edited";
+            // A character outside ASCII is saved as it stands.
+            GetControl(window, "rtb_Text").Text = "edited \u00e9";
             Click(window, "btn_SaveAs", savedAs, "Save");
-            Assert.Equal("edited", File.ReadAllText(savedAs));
+            Assert.Equal("edited \u00e9", File.ReadAllText(savedAs));
             window.Close();
         }
 

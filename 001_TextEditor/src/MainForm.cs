@@ -92,9 +92,9 @@ namespace TextEditor
         }
         private void WriteFile()
         {
-            // Passing false truncates an existing file instead of appending. Encoding.ASCII writes
-            // each character outside the ASCII range as '?'.
-            StreamWriter streamWriter = new StreamWriter(fileName, false, Encoding.ASCII);
+            // Passing false truncates an existing file instead of appending. The writer's UTF-8, the
+            // encoding Open reads by default, keeps each character outside the ASCII range.
+            StreamWriter streamWriter = new StreamWriter(fileName, false);
             streamWriter.Write(FormWindow.WatchedObjects["current_Text"].Object.ToString());
             Console.Write(FormWindow.WatchedObjects["current_Text"].Object.ToString());
             

@@ -55,8 +55,10 @@ namespace Melteto.GUISS
             rtb.LinkClicked += new LinkClickedEventHandler(rtb_LinkClicked);
 
             ChangeLogWindow.Controls.Add(rtb);
-            // ShowDialog blocks until the window closes; the form is created anew on every call.
+            // ShowDialog blocks until the window closes; the form is created anew on every call and
+            // disposed, with its text box, once it has closed.
             ChangeLogWindow.ShowDialog();
+            ChangeLogWindow.Dispose();
         }
 
         #region Private Functions

@@ -23,25 +23,30 @@ namespace Melteto.GUISS
                             FileShare.None);
             StreamReader sr = new StreamReader(fs);
 
-            XmlDocument x = new XmlDocument();
-            // No resolver, so external DTDs and entities are not fetched while loading.
-            x.XmlResolver = null;
-            x.Load(sr);
+            try
+            {
+                XmlDocument x = new XmlDocument();
+                // No resolver, so external DTDs and entities are not fetched while loading.
+                x.XmlResolver = null;
+                x.Load(sr);
 
-            // A missing element makes SelectSingleNode return null and throws
-            // NullReferenceException here.
-            name = x.DocumentElement.SelectSingleNode("Name").InnerText;
-            author = x.DocumentElement.SelectSingleNode("Author").InnerText;
-            description = x.DocumentElement.SelectSingleNode("Description").InnerText;
-            version = new Version(x.DocumentElement.SelectSingleNode("Version").InnerText);
-            changelog = x.DocumentElement.SelectSingleNode("ChangeLog").InnerText;
-            resourcelibrary = x.DocumentElement.SelectSingleNode("ResourceLibrary").InnerText;
-            application = x.DocumentElement.SelectSingleNode("Application").InnerText;
-
-            // The streams are closed only on success; an exception above leaves them open until
-            // collected.
-            sr.Close();
-            fs.Close();
+                // A missing element makes SelectSingleNode return null and throws
+                // NullReferenceException here.
+                name = x.DocumentElement.SelectSingleNode("Name").InnerText;
+                author = x.DocumentElement.SelectSingleNode("Author").InnerText;
+                description = x.DocumentElement.SelectSingleNode("Description").InnerText;
+                version = new Version(x.DocumentElement.SelectSingleNode("Version").InnerText);
+                changelog = x.DocumentElement.SelectSingleNode("ChangeLog").InnerText;
+                resourcelibrary = x.DocumentElement.SelectSingleNode("ResourceLibrary").InnerText;
+                application = x.DocumentElement.SelectSingleNode("Application").InnerText;
+            }
+            finally
+            {
+                // The streams are closed on success and when an exception above leaves the
+                // constructor, so the file is free again.
+                sr.Close();
+                fs.Close();
+            }
         }
 
         public string Name
