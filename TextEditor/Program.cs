@@ -17,28 +17,28 @@ namespace TextEditor
             Application.SetCompatibleTextRenderingDefault(false);
             
 
-            SkinPicker renderer = new SkinPicker();
+            SkinPicker skinPicker = new SkinPicker();
           
             // Every file in the Skins folder under the program's folder is listed. If that folder
             // is missing, GetFiles throws before any window opens.
-            foreach (string skin in Directory.GetFiles(Application.StartupPath + @"\Skins\"))
+            foreach (string skinFile in Directory.GetFiles(Application.StartupPath + @"\Skins\"))
             {
-                renderer.listBox1.Items.Add(Path.GetFileName(skin));
+                skinPicker.listBox1.Items.Add(Path.GetFileName(skinFile));
                 
             }
             // Preselecting the first name means the picker only starts empty when the folder has
             // no files.
-            if (renderer.listBox1.Items.Count != 0)
+            if (skinPicker.listBox1.Items.Count != 0)
             {
-                renderer.listBox1.Text = renderer.listBox1.Items[0].ToString();
+                skinPicker.listBox1.Text = skinPicker.listBox1.Items[0].ToString();
             }
-            renderer.ShowDialog();
+            skinPicker.ShowDialog();
             
-            Skin window = new Skin();
+            Skin skin = new Skin();
             // This uses whatever name the picker holds once its dialog has closed.
-            window.LoadSkin(Application.StartupPath + @"\Skins\" + renderer.listBox1.Text);
+            skin.LoadSkin(Application.StartupPath + @"\Skins\" + skinPicker.listBox1.Text);
             
-            Application.Run(window.CreateForm(new MainForm()));
+            Application.Run(skin.CreateForm(new MainForm()));
         }
 
        
