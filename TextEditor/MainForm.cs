@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
 using System.Windows.Forms;
 using Melteto.GUISS;
 using System.IO;
@@ -103,14 +102,14 @@ namespace TextEditor
         }
         private void btn_ChangeColor_Click(object[] parameters)
         {
-            ColorDialog colorFileDialog1 = new ColorDialog();
+            ColorDialog colorDialog1 = new ColorDialog();
             // Seeding the dialog keeps the colour unchanged on OK. If the selection mixes colours,
             // SelectionColor is Color.Empty.
-            colorFileDialog1.Color = rtb_Text.SelectionColor;
-            if (colorFileDialog1.ShowDialog() == DialogResult.Cancel)
+            colorDialog1.Color = rtb_Text.SelectionColor;
+            if (colorDialog1.ShowDialog() == DialogResult.Cancel)
                 return;
             // With no selection, this sets the colour for text typed next at the caret.
-            rtb_Text.SelectionColor = colorFileDialog1.Color;
+            rtb_Text.SelectionColor = colorDialog1.Color;
 
         }
     }
