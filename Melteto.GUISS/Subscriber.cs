@@ -113,7 +113,7 @@ namespace Melteto.GUISS
                 }
                 else
                 {
-                    if (t.IsValueType && t.IsValueType)
+                    if (t.IsValueType)
                     {
                         ilgen.Emit(OpCodes.Box, t);
                     }
